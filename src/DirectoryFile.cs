@@ -1,0 +1,13 @@
+namespace SBDataMap
+{
+    class DirectoryFile
+    {
+        private string name;
+
+        public string Name
+        {
+            get { return name; }
+            set { name = value; }
+        }
+    }
+}
