@@ -159,6 +159,7 @@ namespace SBDataMap
             lvParametersDest.Items.Clear();
             lvParametersSrc.Items.Clear();
             lvCellParameterSrc.Items.Clear();
+            lvCellParameterSrc.Groups.Clear();
 
             ListViewGroup lvGroup = null;
             ListViewItem item = null;
