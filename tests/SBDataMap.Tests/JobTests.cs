@@ -63,6 +63,7 @@ namespace SBDataMap.Tests
         [Fact]
         public void OpensWithTheDefaultDeviceListed()
         {
+            Assert.Same(form, control.PluginHost);
             Assert.True(Field<RadioButton>("rbS12").Checked);
             Assert.Equal(Enumerable.Range(1, 12).Select(i => "Cell " + i), Cells.Groups.Cast<ListViewGroup>().Select(g => g.Header));
             Assert.Equal(72, Cells.Items.Count);

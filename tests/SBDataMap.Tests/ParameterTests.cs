@@ -1,5 +1,4 @@
 using System.Linq;
-using SBDataMap;
 using Xunit;
 
 namespace SBDataMap.Tests
