@@ -193,9 +193,9 @@ namespace SBDataMap
                     break;
                 case ParamDataType.Int:
                     dWork = Convert.ToDouble(this._Value);
-                    // Values above 65535 are treated as 24-bit two's complement, so 16777215
-                    // becomes -1; values up to 65535 keep their sign as positive.
-                    if (dWork > 65535 )
+                    // Values above 8388607 are treated as 24-bit two's complement, so 16777215
+                    // becomes -1; values up to 8388607 keep their sign as positive.
+                    if (dWork > 8388607 )
                         dWork = dWork - 16777216;
                     strRet = string.Format("{0}", System.Convert.ToDouble(dWork) * this.ScaleFactor);
                     break;

@@ -41,22 +41,23 @@ namespace SBDataMap
             DevicesCellParameterCol.Add(_DevicesCellParameterCol);
             DevicesParameterCol.Add(_DevicesParameterCol);
 
+            bool loaded;
             switch (targetId)
             {
                 case 0:
-                    // Cell tables load before the master table; the boolean results are ignored,
-                    // so the method returns true even if either load fails.
-                    _LoadCellParameterResources(_DevicesCellParameterCol, "Resources.bq78PL114S12_Cell.cfg", cellCount);
-                    _LoadParameterResources(_DevicesParameterCol, "Resources.bq78PL114S12_Master.cfg");
+                    // Cell tables load before the master table; both are loaded, and the method
+                    // returns false if either load fails.
+                    loaded = _LoadCellParameterResources(_DevicesCellParameterCol, "Resources.bq78PL114S12_Cell.cfg", cellCount);
+                    loaded &= _LoadParameterResources(_DevicesParameterCol, "Resources.bq78PL114S12_Master.cfg");
                     break;
                 case 1:
-                    _LoadCellParameterResources(_DevicesCellParameterCol, "Resources.bq78PL116_Cell.cfg", cellCount);
-                    _LoadParameterResources(_DevicesParameterCol, "Resources.bq78PL116_Master.cfg");
+                    loaded = _LoadCellParameterResources(_DevicesCellParameterCol, "Resources.bq78PL116_Cell.cfg", cellCount);
+                    loaded &= _LoadParameterResources(_DevicesParameterCol, "Resources.bq78PL116_Master.cfg");
                     break;
                 default:
                     return false;
             }
-            return true;
+            return loaded;
         }
         private bool _LoadParameterResources(ParameterCollection param, string fileName)
         {

@@ -29,7 +29,7 @@ namespace SBDataMap.Tests
         [InlineData("Pack Current", "65535", "-0.001")]
         [InlineData("Current Offset", "200", "-56")]
         [InlineData("Remaining Capacity", "16777215", "-1")]
-        [InlineData("Remaining Capacity", "65535", "65535")]
+        [InlineData("Remaining Capacity", "8388607", "8388607")]
         [InlineData("Safety Status", "255", "0x00FF")]
         [InlineData("Device Name", "PACK 01", "PACK 01")]
         [InlineData("Pack Voltage", "", "")]
