@@ -23,7 +23,7 @@ namespace SBDataMap
             private string appVersion = "3.0";
             private int fileCount = 1;
             private int fileNumber = 39; // SBDMap
-            private int fileChuck = 2;
+            private int fileChunk = 2;
             /// <summary>
             /// This is recalculated on save as entries * 2 + 2.
             /// </summary>
@@ -60,8 +60,8 @@ namespace SBDataMap
             }
             internal int FileChunk
             {
-                get { return fileChuck; }
-                set { fileChuck = value; }
+                get { return fileChunk; }
+                set { fileChunk = value; }
             }
             internal int FileSize
             {
