@@ -41,7 +41,7 @@ namespace SBDataMap
         /// IDispatch.
         /// </summary>
         [DispId(15)]
-        new string ToString();
+        string ToString();
     }
 
     [Guid("48128207-4D9A-4fe1-AD83-69003B722286")]
@@ -163,10 +163,8 @@ namespace SBDataMap
         {
             double dWork = 0.0;
             string strRet = string.Empty;
-            // IsEmpty is true when a value is present, so the early return gives an empty string
-            // only for a null or empty value.
-            bool IsEmpty = !String.IsNullOrEmpty(System.Convert.ToString(this._Value));
-            if (!IsEmpty ) return string.Empty;
+            // A null or empty value gives an empty string.
+            if (String.IsNullOrEmpty(this._Value)) return string.Empty;
 
             switch (this.DataType)
             {
@@ -181,7 +179,7 @@ namespace SBDataMap
                     // - 256 = -56 before scaling.
                     if (dWork > 127)
                         dWork = dWork - 256; 
-                    strRet = string.Format("{0}", System.Convert.ToDouble(dWork) * this.ScaleFactor);
+                    strRet = string.Format("{0}", dWork * this.ScaleFactor);
                     break;
                 case ParamDataType.Short:
                     dWork = Convert.ToDouble(this._Value);
@@ -189,7 +187,7 @@ namespace SBDataMap
                     // -1 and 40000 becomes -25536.
                     if (dWork > 32767) 
                         dWork = dWork - 65536;
-                    strRet= string.Format("{0}", System.Convert.ToDouble(dWork) * this.ScaleFactor);
+                    strRet= string.Format("{0}", dWork * this.ScaleFactor);
                     break;
                 case ParamDataType.Int:
                     dWork = Convert.ToDouble(this._Value);
@@ -197,11 +195,11 @@ namespace SBDataMap
                     // becomes -1; values up to 8388607 keep their sign as positive.
                     if (dWork > 8388607 )
                         dWork = dWork - 16777216;
-                    strRet = string.Format("{0}", System.Convert.ToDouble(dWork) * this.ScaleFactor);
+                    strRet = string.Format("{0}", dWork * this.ScaleFactor);
                     break;
                 case ParamDataType.String:
                 case ParamDataType.StringHex:
-                    strRet = _Value.ToString();
+                    strRet = _Value;
                     break;
                 case ParamDataType.Byte :
                 case ParamDataType.Ushort:
@@ -211,7 +209,7 @@ namespace SBDataMap
                     strRet = string.Format("{0}", System.Convert.ToDouble(this._Value) * this.ScaleFactor);
                     break;
             }
-            return strRet.ToString();
+            return strRet;
         }
 
         #endregion
