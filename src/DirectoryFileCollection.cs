@@ -27,7 +27,7 @@ namespace SBDataMap
 
         protected override string GetKeyForItem(DirectoryFile item)
         {
-            return item.Name; ;
+            return item.Name;
         }
     }
 }

@@ -163,7 +163,6 @@ namespace SBDataMap
 
             ListViewGroup lvGroup = null;
             ListViewItem item = null;
-            Parameter param;
             int i;
             ParameterCollection cellParam;
 
@@ -259,7 +258,7 @@ namespace SBDataMap
             if (!string.IsNullOrEmpty(filename) )
             {
                 DeviceTypes devType = DeviceTypes.none;
-                string sTmp, line, buffer;
+                string sTmp, line;
                 bool tryOk;
                 line = string.Empty;
                 sTmp = string.Empty;
@@ -410,7 +409,7 @@ namespace SBDataMap
 
 
                     // File Data has been loaded
-                    int numSBD = (Convert.ToInt32(header.FileData[1] << 8)) + header.FileData[0];
+                    int numSBD = (header.FileData[1] << 8) + header.FileData[0];
                     for (i = 1; i < (numSBD+1); i++)
                     {
                         // Replaying each entry through FindParameter gives it the same command
